@@ -1,0 +1,32 @@
+using UnityEngine;
+
+/// <summary>
+/// Keeps a child "shadowObj" sprite on the ground under a falling body, fading it with fall speed.
+/// </summary>
+public class Shadow : MonoBehaviour
+{
+    void Start()
+    {
+        
+    }
+
+    void Update()
+    {
+        // Only below y = -1 does the shadow show; above that it stays fully transparent.
+        if (this.transform.position.y <= -1f)
+        {
+            SpriteRenderer render = this.transform.Find("shadowObj").GetComponent<SpriteRenderer>();
+            // Subtracts velocity.y / 50 from alpha, so a falling body (negative velocity) makes
+            // the shadow more opaque; at -10 units/s alpha rises by 0.2 each frame.
+            render.color -= new Color(255, 255, 255, this.transform.gameObject.GetComponent<Rigidbody2D>().velocity.y / 50);
+            // Reset every frame so the shadow does not spin with the rotating parent.
+            this.transform.Find("shadowObj").rotation = new Quaternion(0, 0, 0, 1);
+            // Pins the shadow to ground height -2.7 while following the parent's x.
+            this.transform.Find("shadowObj").position = new Vector3(this.transform.position.x, -2.7f, 0);
+        }
+        else
+        {
+            this.transform.Find("shadowObj").GetComponent<SpriteRenderer>().color = new Color(255, 255, 255, 0);
+        }
+    }
+}
