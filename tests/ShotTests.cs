@@ -87,12 +87,12 @@ public class ShotTests : SceneTest
     public void LookFollowsTheNumbersBandAndBloodTheLookBefore()
     {
         GameController.GetInstance().setFirePower(50);
-        var ball = Scene.Spawn(1, "21", new Vector3(1, 3, 0));
+        var ball = Scene.Spawn(1, "18", new Vector3(1, 3, 0));
         ball.GetComponent<SpriteRenderer>().sprite = Scene.Player.sprites[3];
         Scene.Fire(ball);
         Step();
 
-        // Above eight tenths of 21 blocks: the top look.
+        // 17 is just above eight tenths of 21 blocks: the top look.
         Assert.Same(Scene.Player.sprites[6], ball.GetComponent<SpriteRenderer>().sprite);
         var blood = Clone("particleBlood3");
         Assert.True(blood.GetComponent<ParticleSystem>().isPlaying);
@@ -101,14 +101,15 @@ public class ShotTests : SceneTest
         GameController.GetInstance().setCurrentSkin(9);
         Scene.Fire(ball);
         Step();
-        Assert.Same(Scene.Player.sprites2[6], ball.GetComponent<SpriteRenderer>().sprite);
+        // 16 lies in the band from 12.6 to 16.8.
+        Assert.Same(Scene.Player.sprites2[5], ball.GetComponent<SpriteRenderer>().sprite);
 
         ball.GetComponent<Text>().text = "9";
         Scene.Fire(ball);
         Step();
         // 8 lies in the band from 6.3 to 8.4.
         Assert.Same(Scene.Player.sprites2[3], ball.GetComponent<SpriteRenderer>().sprite);
-        Assert.True(Clone("particleBlood6"));
+        Assert.True(Clone("particleBlood5"));
     }
 
     [Fact]
