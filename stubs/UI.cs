@@ -3,6 +3,7 @@
 // graphic is a rectangle of the size that the scene gives it, centred on its position.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
@@ -22,12 +23,10 @@ namespace UnityEngine.UI
         // Each active graphic under this canvas whose rectangle holds the position is a hit.
         public void Raycast(PointerEventData eventData, List<RaycastResult> resultAppendList)
         {
-            foreach (var part in gameObject.Tree())
-                foreach (var graphic in part.components)
-                    if (graphic is Graphic g && part.activeInHierarchy
-                        && Math.Abs(eventData.position.x - g.transform.position.x) <= g.size.x / 2
-                        && Math.Abs(eventData.position.y - g.transform.position.y) <= g.size.y / 2)
-                        resultAppendList.Add(new RaycastResult { gameObject = part });
+            foreach (var graphic in gameObject.Tree().Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<Graphic>())
+                if (Math.Abs(eventData.position.x - graphic.transform.position.x) <= graphic.size.x / 2
+                    && Math.Abs(eventData.position.y - graphic.transform.position.y) <= graphic.size.y / 2)
+                    resultAppendList.Add(new RaycastResult { gameObject = graphic.gameObject });
         }
     }
 }
