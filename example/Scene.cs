@@ -50,7 +50,6 @@ public static class Scene
         ball.transform.position = pos;
         ball.GetComponent<Text>().text = number;
         ball.GetComponentInChildren<TextMeshPro>().text = number;
-        ball.GetComponentInChildren<TextMesh>().text = number;
         return ball;
     }
 
@@ -74,7 +73,6 @@ public static class Scene
         ball.AddComponent<Shadow>();
         Child(ball, "shadowObj").AddComponent<SpriteRenderer>();
         Child(ball, "label").AddComponent<TextMeshPro>();
-        Child(ball, "number").AddComponent<TextMesh>();
         return Host.Prefab(ball);
     }
 

@@ -44,7 +44,6 @@ public class PlayerController : MonoBehaviour
             ball.GetComponent<Rigidbody2D>().velocity = new Vector2(side * 2f, 0);
             ball.GetComponent<Text>().text = text;
             ball.GetComponentInChildren<TextMeshPro>().text = text;
-            ball.GetComponentInChildren<TextMesh>().text = text;
         }
     }
 

@@ -16,9 +16,9 @@ public class Shadow : MonoBehaviour
         if (this.transform.position.y <= -1f)
         {
             SpriteRenderer render = this.transform.Find("shadowObj").GetComponent<SpriteRenderer>();
-            // Subtracts velocity.y / 50 from alpha, so a falling body (negative velocity) makes
-            // the shadow more opaque; at -10 units/s alpha rises by 0.2 each frame.
-            render.color -= new Color(255, 255, 255, this.transform.gameObject.GetComponent<Rigidbody2D>().velocity.y / 50);
+            // A black shadow whose alpha is -velocity.y / 50, so a falling body (negative velocity)
+            // makes it more opaque; at -10 units/s alpha is 0.2.
+            render.color = new Color(0, 0, 0, -this.transform.gameObject.GetComponent<Rigidbody2D>().velocity.y / 50);
             // Reset every frame so the shadow does not spin with the rotating parent.
             this.transform.Find("shadowObj").rotation = new Quaternion(0, 0, 0, 1);
             // Pins the shadow to ground height -2.7 while following the parent's x.

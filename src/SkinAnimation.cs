@@ -292,8 +292,9 @@ public class SkinAnimation : MonoBehaviour
 
 
     /// <summary>
-    /// Each Restart needs the sequence from startAnimation or skin2Animation; otherwise the field
-    /// is null and the call throws. Skins 7, 10 and 11 have nothing to restart.
+    /// Each Restart needs the sequence from startAnimation; otherwise the field is null and the
+    /// call throws. Skin 2 plays its rock run anew once it has ended. Skins 7, 10 and 11 have
+    /// nothing to restart.
     /// </summary>
     public void restartAnimation()
     {
@@ -310,7 +311,11 @@ public class SkinAnimation : MonoBehaviour
         }
         else if (skinID == 2)
         {
-            rock1Seq.Restart();
+            // The rock run kills itself when it ends, so a finished run is played anew.
+            if (playing)
+                rock1Seq.Restart();
+            else
+                skin2Animation();
         }
         else if (skinID == 3)
         {
@@ -403,19 +408,19 @@ public class SkinAnimation : MonoBehaviour
         eggSeq.SetLoops(-1);
 
         dragon1Seq = DOTween.Sequence();
-        // The dragon flies to the mirrored x and back; each turn is a 0.1 s rotation to y = 180.
+        // The dragon flies to the mirrored x and back; each turn is a 0.1 s rotation, to y = 180
+        // and back to 0.
         dragon1Seq.Append(dragon1.transform.DOMoveX(-originPos.x, dragon1Time));
-        // DORotate goes to an absolute 180 both times, so the second turn does not rotate back.
         dragon1Seq.Append(dragon1.transform.DORotate(new Vector3(0, 180, 0), 0.1f));
         dragon1Seq.Append(dragon1.transform.DOMoveX(originPos.x, dragon1Time));
-        dragon1Seq.Append(dragon1.transform.DORotate(new Vector3(0, 180, 0), 0.1f));
+        dragon1Seq.Append(dragon1.transform.DORotate(new Vector3(0, 0, 0), 0.1f));
         dragon1Seq.SetLoops(-1);
 
         dragon2Seq = DOTween.Sequence();
         dragon2Seq.Append(dragon2.transform.DOMoveX(-originPos2.x, dragon2Time));
         dragon2Seq.Append(dragon2.transform.DORotate(new Vector3(0, 180, 0), 0.1f));
         dragon2Seq.Append(dragon2.transform.DOMoveX(originPos2.x, dragon2Time));
-        dragon2Seq.Append(dragon2.transform.DORotate(new Vector3(0, 180, 0), 0.1f));
+        dragon2Seq.Append(dragon2.transform.DORotate(new Vector3(0, 0, 0), 0.1f));
         dragon2Seq.SetLoops(-1);
     }
 
@@ -471,7 +476,7 @@ public class SkinAnimation : MonoBehaviour
         camelSeq1.Append(camel.transform.DOMoveX(-originPos.x, camelTime));
         camelSeq1.Append(camel.transform.DORotate(new Vector3(0, 180, 0), 0.1f));
         camelSeq1.Append(camel.transform.DOMoveX(originPos.x, camelTime));
-        camelSeq1.Append(camel.transform.DORotate(new Vector3(0, 180, 0), 0.1f));
+        camelSeq1.Append(camel.transform.DORotate(new Vector3(0, 0, 0), 0.1f));
         camelSeq1.SetLoops(-1);
     }
 

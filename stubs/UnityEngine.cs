@@ -275,11 +275,6 @@ namespace UnityEngine
 
     public class Collider2D : Behaviour { }
 
-    public class TextMesh : Component
-    {
-        public string text;
-    }
-
     public class Canvas : Behaviour { }
 
     public class Camera : Behaviour

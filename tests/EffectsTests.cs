@@ -105,7 +105,9 @@ public class EffectsTests : SceneTest
         Step();
         Assert.Equal(new Vector3(2, -2.7f, 0), shadow.position);
         Assert.Equal(0, shadow.eulerAngles.z, 3);
-        Assert.Equal(1.2f, shadow.GetComponent<SpriteRenderer>().color.a, 4);
+        Assert.Equal(0.2f, shadow.GetComponent<SpriteRenderer>().color.a, 4);
+        Step();
+        Assert.Equal((0, 0.2f), (shadow.GetComponent<SpriteRenderer>().color.r, shadow.GetComponent<SpriteRenderer>().color.a));
 
         ball.transform.position = new Vector3(2, 0, 0);
         Step();
@@ -141,6 +143,23 @@ public class EffectsTests : SceneTest
         skins.restartAnimation();
         Step();
         Assert.Equal(1 / 60f, skins.tree.transform.eulerAngles.z, 1);
+    }
+
+    [Fact]
+    public void DragonsAndCamelTurnBackForTheReturnLeg()
+    {
+        var skins = SkinAnimation.Instance;
+        skins.camelTime = 6;
+        foreach (int skin in new[] { 3, 4 })
+        {
+            GameController.GetInstance().setCurrentSkin(skin);
+            skins.enableSkinItems();
+            skins.startAnimation();
+        }
+        Step(6.2f);
+        Assert.All(new[] { skins.dragon1, skins.camel }, p => Assert.Equal(180, p.transform.eulerAngles.y, 1));
+        Step(6.1f);
+        Assert.All(new[] { skins.dragon1, skins.camel }, p => Assert.Equal(0, p.transform.eulerAngles.y % 360, 1));
     }
 
     [Fact]

@@ -45,7 +45,7 @@ public class ShotTests : SceneTest
         Assert.True(Camera.main.transform.position != new Vector3(0, 0, 0));
 
         var large = Scene.Spawn(2, "1", new Vector3(-1, 3, 0));
-        large.GetComponentInChildren<TextMesh>().text = "40";
+        large.GetComponentInChildren<TextMeshPro>().text = "40";
         Scene.Fire(large);
         Step();
 
@@ -53,7 +53,7 @@ public class ShotTests : SceneTest
         var parts = Balls("Ball_m");
         Assert.Equal(2, parts.Length);
         Assert.All(parts, p => Assert.Equal(new Vector3(-1, 3, 0), p.transform.position));
-        Assert.All(parts, p => Assert.Equal(("40", "40", "40"), (p.GetComponent<Text>().text, Label(p), p.GetComponentInChildren<TextMesh>().text)));
+        Assert.All(parts, p => Assert.Equal(("40", "40"), (p.GetComponent<Text>().text, Label(p))));
         Assert.Equal(0, parts.Sum(p => p.GetComponent<Rigidbody2D>().velocity.x));
         Assert.Equal(new Vector3(-1, 3, 0), Macros.GetInstance().lastBlockPos);
         Assert.True(Clone("particleExploreDarkM"));
