@@ -219,7 +219,7 @@ public class BoundryController : MonoBehaviour
                         {
                             BallSizeType = 3;
                         }
-                        string text1 = coll.gameObject.GetComponentInChildren<TextMeshPro>().text;
+                        string text1 = text.text;
                         // A ball only splits when its position differs from the last split
                         // position. A second hit at that spot, such as one landing before the
                         // deferred Destroy, does not split it again, but it still counts a blast
