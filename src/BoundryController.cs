@@ -25,25 +25,25 @@ public class BoundryController : MonoBehaviour
             // Destroy is deferred to the end of the frame, so the rest of this handler still runs.
             Destroy(gameObject);
             var PlayerObj = GameObject.Find("Player");
-            var text = coll.gameObject.GetComponentInChildren<TextMeshPro>();
+            var label = coll.gameObject.GetComponentInChildren<TextMeshPro>();
             // Damage is ceil(power / 50). For example, power 120 gives 2.4, which rounds up to 3;
             // power 50 gives 1; power 0 gives 0 and leaves the number unchanged.
-            float fireTypeIndex = GameController.GetInstance().getFirePower() / 50f;
+            float damage = GameController.GetInstance().getFirePower() / 50f;
 
             if (PlayerObj)
             {
                 // The score equals the full damage, even when it exceeds what the ball has left.
-                PlayerObj.GetComponent<PlayerController>().addScores((float)(1f * Mathf.Ceil((float)fireTypeIndex)));
+                PlayerObj.GetComponent<PlayerController>().addScores(Mathf.Ceil(damage));
             }
 
             // The ball's Text holds the exact number and must parse as an integer. Damage is
             // ceiled, so the value written back stays whole and parses again on the next hit.
-            int currentText = int.Parse(coll.gameObject.GetComponent<Text>().text);
-            Debug.Log("////////////// current Text "+ currentText);
-            float newText = (float)(currentText);
+            int currentNumber = int.Parse(coll.gameObject.GetComponent<Text>().text);
+            Debug.Log("////////////// current Text "+ currentNumber);
+            float newNumber = currentNumber;
             {
-                newText = (float)(currentText - 1f * Mathf.Ceil((float)fireTypeIndex));
-                Debug.Log("//////////////  new Text " + newText +" "+ 1f * Mathf.Ceil((float)fireTypeIndex));
+                newNumber = currentNumber - Mathf.Ceil(damage);
+                Debug.Log("//////////////  new Text " + newNumber +" "+ Mathf.Ceil(damage));
 
                 if (coll.gameObject.tag == "Ball_s")
                 {
@@ -109,7 +109,7 @@ public class BoundryController : MonoBehaviour
             // 100: 0–10 is index 0, 10–20 is 1, 20–30 is 2, 30–40 is 3, 40–60 is 4, 60–80 is 5,
             // and above 80 is 6. A negative number matches no band, but the ball is removed below
             // anyway.
-            if (newText >= 0f && newText <= levelMax/10)
+            if (newNumber >= 0f && newNumber <= levelMax/10)
             {
                 // Skins 8, 9 and 12 take their look from sprites2; every other skin uses sprites.
                 if (currentSkin==8|| currentSkin == 9 || currentSkin == 12)
@@ -121,7 +121,7 @@ public class BoundryController : MonoBehaviour
                     coll.gameObject.GetComponent<SpriteRenderer>().sprite = sprites[0];
                 }
             }
-            else if (newText > levelMax/10 && newText <= levelMax/10*2)
+            else if (newNumber > levelMax/10 && newNumber <= levelMax/10*2)
             {
                 if (currentSkin == 8 || currentSkin == 9 || currentSkin == 12)
                 {
@@ -132,7 +132,7 @@ public class BoundryController : MonoBehaviour
                     coll.gameObject.GetComponent<SpriteRenderer>().sprite = sprites[1];
                 }
             }
-            else if (newText > levelMax/10*2 && newText <= levelMax/10*3)
+            else if (newNumber > levelMax/10*2 && newNumber <= levelMax/10*3)
             {
                 if (currentSkin == 8 || currentSkin == 9 || currentSkin == 12)
                 {
@@ -143,7 +143,7 @@ public class BoundryController : MonoBehaviour
                     coll.gameObject.GetComponent<SpriteRenderer>().sprite = sprites[2];
                 }
             }
-            else if (newText > levelMax / 10 * 3 && newText <= levelMax/10*4)
+            else if (newNumber > levelMax / 10 * 3 && newNumber <= levelMax/10*4)
             {
                 if (currentSkin == 8 || currentSkin == 9 || currentSkin == 12)
                 {
@@ -154,7 +154,7 @@ public class BoundryController : MonoBehaviour
                     coll.gameObject.GetComponent<SpriteRenderer>().sprite = sprites[3];
                 }
             }
-            else if (newText > levelMax/10*4 && newText <= levelMax/10*6)
+            else if (newNumber > levelMax/10*4 && newNumber <= levelMax/10*6)
             {
                 if (currentSkin == 8 || currentSkin == 9 || currentSkin == 12)
                 {
@@ -165,7 +165,7 @@ public class BoundryController : MonoBehaviour
                     coll.gameObject.GetComponent<SpriteRenderer>().sprite = sprites[4];
                 }
             }
-            else if ( newText > levelMax/10*6 && newText <= levelMax/10*8)
+            else if ( newNumber > levelMax/10*6 && newNumber <= levelMax/10*8)
             {
                 if (currentSkin == 8 || currentSkin == 9 || currentSkin == 12)
                 {
@@ -176,7 +176,7 @@ public class BoundryController : MonoBehaviour
                     coll.gameObject.GetComponent<SpriteRenderer>().sprite = sprites[5];
                 }
             }
-            else if (newText > levelMax/10*8 )
+            else if (newNumber > levelMax/10*8 )
             {
                 if (currentSkin == 8 || currentSkin == 9 || currentSkin == 12)
                 {
@@ -191,7 +191,7 @@ public class BoundryController : MonoBehaviour
             
             // Small balls burst outright and drop coins. Larger balls split into smaller ones
             // carrying their label.
-            if (newText <= 0f)
+            if (newNumber <= 0f)
             {
                 // destroy the whole ball
                 if (coll.gameObject.tag == "Ball_s")
@@ -219,14 +219,13 @@ public class BoundryController : MonoBehaviour
                         {
                             BallSizeType = 3;
                         }
-                        string text1 = text.text;
                         // A ball only splits when its position differs from the last split
                         // position. A second hit at that spot, such as one landing before the
                         // deferred Destroy, does not split it again, but it still counts a blast
                         // and plays the effects.
                         if (coll.gameObject!=null && Macros.GetInstance().lastBlockPos != pos)
                         {
-                            PlayerObj.GetComponent<PlayerController>().SeparateBalls(text1, pos, BallSizeType);
+                            PlayerObj.GetComponent<PlayerController>().SeparateBalls(label.text, pos, BallSizeType);
                             Macros.GetInstance().lastBlockPos = pos;
                             Destroy(coll.gameObject);
                         }
@@ -239,27 +238,27 @@ public class BoundryController : MonoBehaviour
             }
             else
             {
-                coll.gameObject.GetComponent<Text>().text = newText.ToString();
+                coll.gameObject.GetComponent<Text>().text = newNumber.ToString();
                 int i = 0;
                 // Shortens the label shown in the child TextMeshPro. For example, 2500 becomes 2.5
                 // and is shown as "2.5K". Exactly 1000 is not above 1000, so it stays "1000".
-                while (newText > 1000)
+                while (newNumber > 1000)
                 {
-                    newText /= 1000;
+                    newNumber /= 1000;
                     i++;
                 }
-                Debug.Log("////////////// new Text" + newText + " i "+i);
+                Debug.Log("////////////// new Text" + newNumber + " i "+i);
                 if (i == 0)
                 {
-                    text.text = newText.ToString();
+                    label.text = newNumber.ToString();
                 }
                 else if (i == 1)
                 {
-                    text.text = (newText).ToString("f1") + "K";
+                    label.text = newNumber.ToString("f1") + "K";
                 }
                 else if (i == 2)
                 {
-                    text.text = (newText).ToString("f1") + "M";
+                    label.text = newNumber.ToString("f1") + "M";
                 }
             }
         }
