@@ -68,7 +68,6 @@ public class ParticleManager : MonoBehaviour
     {
 
         ParticleSystem instance;
-        Vector3 initPos = pos;
         int skin = GameController.GetInstance().getCurrentSkin();
 
         // These skins get a random colour out of four; every other skin uses the dark set. Skin 8
@@ -156,9 +155,8 @@ public class ParticleManager : MonoBehaviour
             // Yields 0 to 7, so particlePaints must hold at least eight entries or the lookup
             // throws.
             int random = UnityEngine.Random.Range(0, 8);
-            // Passes the position as it was before any change, and the splat spawns in addition to
-            // the explosion rather than replacing it.
-            startPaintParticle(initPos, tag, random);
+            // The splat spawns in addition to the explosion rather than replacing it.
+            startPaintParticle(pos, tag, random);
         }
         instance.transform.position = pos;
         instance.Play();
