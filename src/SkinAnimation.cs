@@ -39,7 +39,7 @@ public class SkinAnimation : MonoBehaviour
     private Sequence treeSeq;
     private Sequence boatSeq;
 
-    private Sequence boarSeq2;
+    private Sequence boatSeq2;
     public int boatTime = 60;
     //skin4
     public GameObject dragon1;
@@ -307,7 +307,7 @@ public class SkinAnimation : MonoBehaviour
             // Restart puts a sequence back to its start, so the props run in sync again.
             treeSeq.Restart();
             boatSeq.Restart();
-            boarSeq2.Restart();
+            boatSeq2.Restart();
         }
         else if (skinID == 2)
         {
@@ -368,17 +368,17 @@ public class SkinAnimation : MonoBehaviour
         boatSeq.Append(boat.transform.DOMoveX(originPos2.x, boatTime).SetDelay(boatTime));
         boatSeq.SetLoops(-1);
 
-        boarSeq2 = DOTween.Sequence();
-        boarSeq2.Append(boat2.transform.DOMoveX(-originPos3.x, boatTime));
-        boarSeq2.Append(boat2.transform.DOMoveX(originPos3.x, boatTime).SetDelay(boatTime));
+        boatSeq2 = DOTween.Sequence();
+        boatSeq2.Append(boat2.transform.DOMoveX(-originPos3.x, boatTime));
+        boatSeq2.Append(boat2.transform.DOMoveX(originPos3.x, boatTime).SetDelay(boatTime));
 
         // The trailing interval offsets the first boat from the second, which starts boatTime
         // later.
         boatSeq.AppendInterval(boatTime);
         // Start delay on the second boat only; in the loop its cycle is 60 + 60 + 60 = 180 s, so
         // the two boats drift out of step.
-        boarSeq2.SetDelay(boatTime);
-        boarSeq2.SetLoops(-1);
+        boatSeq2.SetDelay(boatTime);
+        boatSeq2.SetLoops(-1);
     }
 
     public void enableSkin1Items()
