@@ -20,7 +20,7 @@ public class Shadow : MonoBehaviour
             // makes it more opaque; at -10 units/s alpha is 0.2.
             render.color = new Color(0, 0, 0, -this.transform.gameObject.GetComponent<Rigidbody2D>().velocity.y / 50);
             // Reset every frame so the shadow does not spin with the rotating parent.
-            this.transform.Find("shadowObj").rotation = new Quaternion(0, 0, 0, 1);
+            this.transform.Find("shadowObj").rotation = Quaternion.identity;
             // Pins the shadow to ground height -2.7 while following the parent's x.
             this.transform.Find("shadowObj").position = new Vector3(this.transform.position.x, -2.7f, 0);
         }

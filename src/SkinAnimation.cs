@@ -413,14 +413,14 @@ public class SkinAnimation : MonoBehaviour
         dragon1Seq.Append(dragon1.transform.DOMoveX(-originPos.x, dragon1Time));
         dragon1Seq.Append(dragon1.transform.DORotate(new Vector3(0, 180, 0), 0.1f));
         dragon1Seq.Append(dragon1.transform.DOMoveX(originPos.x, dragon1Time));
-        dragon1Seq.Append(dragon1.transform.DORotate(new Vector3(0, 0, 0), 0.1f));
+        dragon1Seq.Append(dragon1.transform.DORotate(Vector3.zero, 0.1f));
         dragon1Seq.SetLoops(-1);
 
         dragon2Seq = DOTween.Sequence();
         dragon2Seq.Append(dragon2.transform.DOMoveX(-originPos2.x, dragon2Time));
         dragon2Seq.Append(dragon2.transform.DORotate(new Vector3(0, 180, 0), 0.1f));
         dragon2Seq.Append(dragon2.transform.DOMoveX(originPos2.x, dragon2Time));
-        dragon2Seq.Append(dragon2.transform.DORotate(new Vector3(0, 0, 0), 0.1f));
+        dragon2Seq.Append(dragon2.transform.DORotate(Vector3.zero, 0.1f));
         dragon2Seq.SetLoops(-1);
     }
 
@@ -476,7 +476,7 @@ public class SkinAnimation : MonoBehaviour
         camelSeq1.Append(camel.transform.DOMoveX(-originPos.x, camelTime));
         camelSeq1.Append(camel.transform.DORotate(new Vector3(0, 180, 0), 0.1f));
         camelSeq1.Append(camel.transform.DOMoveX(originPos.x, camelTime));
-        camelSeq1.Append(camel.transform.DORotate(new Vector3(0, 0, 0), 0.1f));
+        camelSeq1.Append(camel.transform.DORotate(Vector3.zero, 0.1f));
         camelSeq1.SetLoops(-1);
     }
 

@@ -50,7 +50,7 @@ public class EffectsTests : SceneTest
         Assert.True(Clone("particleExploreDarkL").GetComponent<ParticleSystem>().isPlaying);
         Assert.Equal(1, GameController.GetInstance().getBlastBallNum());
         Step();
-        Assert.True(Camera.main.transform.position != new Vector3(0, 0, 0));
+        Assert.True(Camera.main.transform.position != Vector3.zero);
 
         GameController.GetInstance().setCurrentSkin(4);
         Particles.ExploreParticle(new Vector3(1, 1, 0), 2);

@@ -13,7 +13,7 @@ public abstract class SceneTest
         Scene.Build();
         Macros.GetInstance().sessionScore = 0;
         Macros.GetInstance().blastBallsNum = 0;
-        Macros.GetInstance().lastBlockPos = new Vector3(0, 0, 0);
+        Macros.GetInstance().lastBlockPos = Vector3.zero;
         Handheld.vibrations = 0;
     }
 

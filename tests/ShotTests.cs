@@ -42,7 +42,7 @@ public class ShotTests : SceneTest
         Assert.Equal(1, GameController.GetInstance().getBlastBallNum());
         Assert.True(Clone("particleExploreDarkS").GetComponent<ParticleSystem>().isPlaying);
         Assert.Equal("explore_audio", Scene.Audio.played.Single().clip.name);
-        Assert.True(Camera.main.transform.position != new Vector3(0, 0, 0));
+        Assert.True(Camera.main.transform.position != Vector3.zero);
 
         var large = Scene.Spawn(2, "1", new Vector3(-1, 3, 0));
         large.GetComponentInChildren<TextMeshPro>().text = "40";
