@@ -18,7 +18,7 @@ public class Shadow : MonoBehaviour
             SpriteRenderer render = this.transform.Find("shadowObj").GetComponent<SpriteRenderer>();
             // A black shadow whose alpha is -velocity.y / 50, so a falling body (negative velocity)
             // makes it more opaque; at -10 units/s alpha is 0.2.
-            render.color = new Color(0, 0, 0, -this.transform.gameObject.GetComponent<Rigidbody2D>().velocity.y / 50);
+            render.color = new Color(0, 0, 0, -this.GetComponent<Rigidbody2D>().velocity.y / 50);
             // Reset every frame so the shadow does not spin with the rotating parent.
             this.transform.Find("shadowObj").rotation = Quaternion.identity;
             // Pins the shadow to ground height -2.7 while following the parent's x.
