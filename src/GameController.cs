@@ -594,7 +594,7 @@ public class GameController
     public string getCurrentTimeStamp()
     {
 
-        return Convert.ToInt64((DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0, 0)).TotalSeconds).ToString();
+        return Convert.ToInt64((DateTime.UtcNow - DateTime.UnixEpoch).TotalSeconds).ToString();
 
     }
 
